@@ -1,0 +1,11 @@
+namespace bramevan.Models
+{
+	/// <summary>
+	/// The kind of report a map page is for; these sections show issue markers.
+	/// </summary>
+	public enum PageSection
+	{
+		PotHole,
+		Issue
+	}
+}

@@ -1,0 +1,9 @@
+namespace bramevan.ViewModels
+{
+	/// <summary>
+	/// The issues near the device.
+	/// </summary>
+	public class NearByViewModel : IssueMapViewModel
+	{
+	}
+}
