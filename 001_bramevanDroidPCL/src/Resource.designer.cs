@@ -51,6 +51,72 @@ namespace bramevan.DroidPCL {
 			}
 		}
 		
+		public partial class Drawable {
+			
+			// aapt resource value: 0x7f070000
+			public const int add_white24dp = 2131165184;
+			
+			// aapt resource value: 0x7f070001
+			public const int fab_bg = 2131165185;
+			
+			static Drawable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			private Drawable() {
+			}
+		}
+		
+		public partial class Id {
+			
+			// aapt resource value: 0x7f080000
+			public const int autocomplete_fragment = 2131230720;
+			
+			// aapt resource value: 0x7f080001
+			public const int map = 2131230721;
+			
+			// aapt resource value: 0x7f080002
+			public const int mapviewer = 2131230722;
+			
+			// aapt resource value: 0x7f080003
+			public const int nearbymaplayout = 2131230723;
+			
+			// aapt resource value: 0x7f080004
+			public const int text_address = 2131230724;
+			
+			static Id() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			private Id() {
+			}
+		}
+		
+		public partial class Layout {
+			
+			// aapt resource value: 0x7f0b0000
+			public const int autocomplete_address = 2131427328;
+			
+			// aapt resource value: 0x7f0b0001
+			public const int neabypage = 2131427329;
+			
+			// aapt resource value: 0x7f0b0002
+			public const int placesAutocomplete = 2131427330;
+			
+			// aapt resource value: 0x7f0b0003
+			public const int showmap = 2131427331;
+			
+			// aapt resource value: 0x7f0b0004
+			public const int showmapview = 2131427332;
+			
+			static Layout() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			private Layout() {
+			}
+		}
+		
 		public partial class Style {
 			
 			static Style() {

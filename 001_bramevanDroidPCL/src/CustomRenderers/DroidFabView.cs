@@ -8,6 +8,7 @@ using Android.Views;
 using Google.Android.Material.FloatingActionButton;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(CustomFabView), typeof(bramevan.DroidPCL.CustomRenderers.DroidFabView))]
 namespace bramevan.DroidPCL.CustomRenderers
 {
 	/// <summary>

@@ -4,6 +4,8 @@ using Android.Views;
 using Android.Widget;
 using bramevan.Renderers;
 using Xamarin.Forms.Platform.Android;
+
+[assembly: Xamarin.Forms.ExportRenderer(typeof(CustomImageButton), typeof(bramevan.DroidPCL.CustomRenderers.DroidImageButton))]
 namespace bramevan.DroidPCL.CustomRenderers
 {
     /// <summary>

@@ -19,7 +19,6 @@ using bramevan.DroidPCL.Implementations;
 using bramevan.Helpers;
 using bramevan.Models;
 using bramevan.Pages;
-using bramevan.Resx;
 using bramevan.Service.DataAccess.DTO;
 using bramevan.ViewModels;
 
@@ -32,6 +31,7 @@ using Android.Gms.Maps;
 
 using Acr.UserDialogs;
 
+[assembly: ExportRenderer(typeof(MapPage), typeof(bramevan.DroidPCL.CustomRenderers.DroidMapPage))]
 namespace bramevan.DroidPCL.CustomRenderers
 {
 	/// <summary>
@@ -283,6 +283,7 @@ namespace bramevan.DroidPCL.CustomRenderers
 			if ((_mapViewModel.Section == PageSection.PotHole) || (_mapViewModel.Section == PageSection.Issue))
 			{
 				googleMap.SetOnInfoWindowClickListener(this);
+				googleMap.SetOnMarkerClickListener(this);
 			}
 
 			_googleMap = googleMap;
@@ -319,10 +320,9 @@ namespace bramevan.DroidPCL.CustomRenderers
 			string nameCheck = string.Empty;
 			long keyFound = -1;
 
-			// The key is the text after the last-added '#' search, i.e. the first '#'. A title
-			// with a '#' in its own text parses wrongly and leaves keyFound at 0, which then fails
-			// the lookup.
-			long.TryParse(marker.Title.Substring(marker.Title.IndexOf('#') + 1), out keyFound);
+			// The key is the text after the last '#', where AddMarkers appends the Id, so a title
+			// with a '#' in its own text still finds its issue.
+			long.TryParse(marker.Title.Substring(marker.Title.LastIndexOf('#') + 1), out keyFound);
 			
 			var foundkey = _markerInfo.TryGetValue(keyFound, out nameCheck);
 			if (foundkey)

@@ -6,9 +6,9 @@ using bramevan.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using GoogleApiAvailability = Android.Gms.Common.GoogleApiAvailability;
-using Plugin.CurrentActivity;
 using Xamarin.Essentials;
 
+[assembly: ExportRenderer(typeof(CustomMapView), typeof(bramevan.DroidPCL.CustomRenderers.DroidMapView))]
 namespace bramevan.DroidPCL.CustomRenderers
 {
 	/// <summary>

@@ -22,6 +22,7 @@ using bramevan.ViewModels;
 using Acr.UserDialogs;
 using bramevan.Helpers;
 
+[assembly: ExportRenderer(typeof(NearByPage), typeof(bramevan.DroidPCL.CustomRenderers.DroidNearByPage))]
 namespace bramevan.DroidPCL.CustomRenderers
 {
     /// <summary>
@@ -99,11 +100,10 @@ namespace bramevan.DroidPCL.CustomRenderers
                 options.SetTitle(mapMarker.Title);
                 options.SetSnippet(mapMarker.IsOpen ? "Open" : "Closed");
                 options.SetPosition(new LatLng(mapMarker.Latitude, mapMarker.Longitude));
-                // The marker title is the lookup key. Two issues with the same title make Add
-                // throw, and the catch in AddMapEvents then ends the loop, leaving later markers
-                // undrawn.
-                _markerInfo.Add(mapMarker.Title, mapMarker.Id);
-                googleMap.AddMarker(options);
+                // The marker's own id is the lookup key, so issues that share a title each keep
+                // their marker.
+                var marker = googleMap.AddMarker(options);
+                _markerInfo.Add(marker.Id, mapMarker.Id);
             }
         }
 
@@ -122,8 +122,8 @@ namespace bramevan.DroidPCL.CustomRenderers
         public async void OnInfoWindowClick(Marker marker)
         {
             long found;
-            // Info windows are matched back to issues by title alone.
-            var foundkey = _markerInfo.TryGetValue(marker.Title, out found);
+            // Info windows are matched back to issues by the marker's id.
+            var foundkey = _markerInfo.TryGetValue(marker.Id, out found);
             if (foundkey)
             {
                 await _viewModel.DisplayIssueSelected(found);

@@ -13,8 +13,8 @@ using GoogleApiAvailability = Android.Gms.Common.GoogleApiAvailability;
 using static Xamarin.Forms.Platform.Android.Platform;
 
 using Google.Places;
-using Plugin.CurrentActivity;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(CustomPlacesAutocomplete), typeof(bramevan.DroidPCL.CustomRenderers.DroidPlacesAutocomplete))]
 namespace bramevan.DroidPCL.CustomRenderers
 {
     /// <summary>
