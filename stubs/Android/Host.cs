@@ -15,7 +15,7 @@ namespace Host
 		static readonly Dictionary<string, string> _screen = new Dictionary<string, string>();
 		internal static readonly MainThread Main = new MainThread();
 
-		public static TimeSpan IdleLimit { get; set; } = TimeSpan.FromSeconds(30);
+		static readonly TimeSpan IdleLimit = TimeSpan.FromSeconds(30);
 
 		/// <summary>What a person sees, by what shows it.</summary>
 		public static IReadOnlyDictionary<string, string> Screen => _screen;
