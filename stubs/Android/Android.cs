@@ -26,6 +26,8 @@ namespace Android.Content
 {
 	public abstract class Context : Java.Lang.Object
 	{
+		/// <summary>The namespace of android: attributes in the manifest and layouts.</summary>
+		internal static readonly XNamespace AndroidXml = "http://schemas.android.com/apk/res/android";
 		internal static readonly XElement Manifest = XElement.Load(Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml"));
 
 		public string PackageName => (string)Manifest.Attribute("package");
@@ -51,13 +53,11 @@ namespace Android.Content.PM
 
 	public sealed class PackageManager : Java.Lang.Object
 	{
-		static readonly XNamespace Android = "http://schemas.android.com/apk/res/android";
-
 		/// <summary>The application's meta-data from the manifest, when MetaData is asked for.</summary>
 		public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags)
 		{
 			var values = Content.Context.Manifest.Element("application").Elements("meta-data")
-				.ToDictionary(e => (string)e.Attribute(Android + "name"), e => (string)e.Attribute(Android + "value"));
+				.ToDictionary(e => (string)e.Attribute(Content.Context.AndroidXml + "name"), e => (string)e.Attribute(Content.Context.AndroidXml + "value"));
 			return new ApplicationInfo { MetaData = flags.HasFlag(PackageInfoFlags.MetaData) ? new Bundle(values) : null };
 		}
 	}

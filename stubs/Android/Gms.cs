@@ -112,7 +112,7 @@ namespace Android.Gms.Maps
 
 		public Marker AddMarker(MarkerOptions options)
 		{
-			var marker = new Marker($"{_name} marker m{_markers.Count}", options);
+			var marker = new Marker(_name, "m" + _markers.Count, options);
 			_markers.Add(marker);
 			return marker;
 		}
@@ -218,15 +218,18 @@ namespace Android.Gms.Maps.Model
 	{
 		readonly MarkerOptions _options;
 
-		internal Marker(string key, MarkerOptions options)
+		readonly string _map;
+
+		internal Marker(string map, string id, MarkerOptions options)
 		{
-			Key = key;
+			_map = map;
+			Id = id;
 			_options = options;
-			Emulator.Show(Key, ToString());
+			Shown();
 		}
 
-		internal string Key { get; }
-		public string Id => Key.Substring(Key.LastIndexOf(' ') + 1);
+		internal string Key => $"{_map} marker {Id}";
+		public string Id { get; }
 		public string Title => _options.Title;
 		public bool IsInfoWindowShown { get; private set; }
 
@@ -237,8 +240,10 @@ namespace Android.Gms.Maps.Model
 		void SetInfoWindowShown(bool shown)
 		{
 			IsInfoWindowShown = shown;
-			Emulator.Show(Key, ToString());
+			Shown();
 		}
+
+		void Shown() => Emulator.Show(Key, ToString());
 
 		/// <summary>What a person sees of the marker.</summary>
 		public override string ToString() =>

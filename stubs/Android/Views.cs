@@ -121,7 +121,6 @@ namespace Android.Views
 
 	public sealed class LayoutInflater
 	{
-		static readonly XNamespace Android = "http://schemas.android.com/apk/res/android";
 		readonly Context _context;
 
 		LayoutInflater(Context context) => _context = context;
@@ -143,7 +142,7 @@ namespace Android.Views
 
 		View Create(XElement element)
 		{
-			var idName = ((string)element.Attribute(Android + "id"))?.Split('/').Last();
+			var idName = ((string)element.Attribute(Context.AndroidXml + "id"))?.Split('/').Last();
 			var id = idName == null ? 0 : _context.Resources.GetIdentifier(idName, "id", _context.PackageName);
 			View view;
 			if (element.Name == "fragment")
