@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
 using Android.Gms.Maps.Model;
 using bramevan.DroidPCL;
 using Google.Places;
@@ -100,6 +103,52 @@ namespace bramevan.Tests
 			Assert.Equal("Something went wrong", Emulator.Screen["toast"]);
 			Assert.Equal("Address not found", PlacesBox.Text);
 			Assert.Empty(Map(Resource.Id.map).Markers);
+		}
+	}
+
+	public class OverlappingLookupTests : AppTest
+	{
+		static readonly TaskCompletionSource LaterLookupAnswered = new TaskCompletionSource();
+		static int _fastLookups;
+
+		public OverlappingLookupTests() : base(StartService())
+		{
+		}
+
+		/// <summary>
+		/// The stand-in service on another port, where the lookup of 38.6 waits until the lookup
+		/// after the launch's one is answered.
+		/// </summary>
+		static string StartService()
+		{
+			var url = "http://127.0.0.1:5182/";
+			var service = Backend.Build(url);
+			service.Use(async (context, next) =>
+			{
+				var lookup = context.Request.Path == "/gisdata";
+				var slow = context.Request.Query["latitude"] == "38.6";
+				if (lookup && slow)
+					await LaterLookupAnswered.Task;
+				await next();
+				if (lookup && !slow && Interlocked.Increment(ref _fastLookups) == 2)
+					LaterLookupAnswered.SetResult();
+			});
+			service.StartAsync().Wait();
+			return url;
+		}
+
+		[Fact]
+		public void SlowerEarlierLookupLeavesTheLatestAddress()
+		{
+			var map = Map(Resource.Id.map);
+			Emulator.Run(() =>
+			{
+				map.Drag(new LatLng(38.6, -121.47));
+				map.Drag(new LatLng(38.5901, -121.4801));
+			});
+
+			Assert.Equal("1200 Main St # 4, Sacramento, CA, 95814", PlacesBox.Text);
+			Assert.Equal("1200 Main St # 4, Sacramento, CA, 95814", MapViewModel.SelectedLocation.FullAddress);
 		}
 	}
 }

@@ -195,6 +195,9 @@ namespace bramevan.DroidPCL.CustomRenderers
 			var address = "";
 
 			GISData gisAddress = await GetGISDataAsync(position, addressFromGoogle);
+			// A lookup that a later camera move has overtaken leaves the page to the newer one.
+			if (position != _cameraStopPosition)
+				return;
 			if (gisAddress != null && !string.IsNullOrEmpty(gisAddress.FullAddress))
 			{
 				address = gisAddress.FullAddress;
@@ -364,8 +367,7 @@ namespace bramevan.DroidPCL.CustomRenderers
 				// and read it.
 				_cameraStopPosition = e.Position.Target;
 				_autocompleteFragment.SetText("Looking Up Address...");
-				// Each camera change starts its own lookup, and a slower earlier lookup can finish
-				// last and overwrite the text.
+				// Each camera change starts its own lookup, and only the latest one fills the text.
 				_isFirstMapLoad = false;
 				await UpdateLocationWithGIS(_cameraStopPosition);
 			}
@@ -403,7 +405,7 @@ namespace bramevan.DroidPCL.CustomRenderers
 
 			if (_autocompleteFragment != null)
 			{
-				_autocompleteFragment.SetOnPlaceSelectedListener(this);
+				_autocompleteFragment.SetOnPlaceSelectedListener(null);
 				_activity.SupportFragmentManager.BeginTransaction().Remove(_autocompleteFragment.JavaCast<AndroidX.Fragment.App.Fragment>()).Commit();
 			}
 		}

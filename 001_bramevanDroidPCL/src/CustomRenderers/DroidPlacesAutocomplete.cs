@@ -83,7 +83,7 @@ namespace bramevan.DroidPCL.CustomRenderers
             var placesFragment = GetPlacesFragment();
             if (placesFragment != null)
             {
-                placesFragment.SetOnPlaceSelectedListener(this);
+                placesFragment.SetOnPlaceSelectedListener(null);
                 _activity.SupportFragmentManager.BeginTransaction().Remove(placesFragment.JavaCast<AndroidX.Fragment.App.Fragment>()).Commit();
             }
         }
