@@ -25,10 +25,16 @@ namespace bramevan.Tests
 			Assert.False(map.UiSettings.GesturesEnabled);
 
 			first.Dispose();
-			Render<DroidMapView>(new CustomMapView { Latitude = 38.59, Longitude = -121.48 });
+			var second = Render<DroidMapView>(new CustomMapView { Latitude = 38.59, Longitude = -121.48 });
 
 			Assert.Same(map, Map(Resource.Id.mapviewer));
 			Assert.Equal("38.59,-121.48", map.Markers.Single().ToString().Split(" | ")[2]);
+
+			// A preview rendered while the earlier one is still alive takes the map's view, and keeps it.
+			var third = Render<DroidMapView>(new CustomMapView { Latitude = 38.6, Longitude = -121.47 });
+			second.Dispose();
+			Assert.Same(third, third.Control.Parent);
+			Assert.Equal("38.6,-121.47", map.Markers.Single().ToString().Split(" | ")[2]);
 		}
 
 		[Fact]

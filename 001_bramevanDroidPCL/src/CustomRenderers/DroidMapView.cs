@@ -28,8 +28,8 @@ namespace bramevan.DroidPCL.CustomRenderers
             base.Dispose(disposing);
 
             // The fragment view is detached after disposal so that the next preview can attach it
-            // to a new parent.
-            if (_mapFragment != null && _mapFragment.View != null)
+            // to a new parent, unless a later preview already holds it.
+            if (_mapFragment != null && _mapFragment.View != null && _mapFragment.View.Parent == this)
                _mapFragment.View.RemoveFromParent(); //Its getting removed from the Parent IMP Android X migration            
         }
 
@@ -73,6 +73,9 @@ namespace bramevan.DroidPCL.CustomRenderers
 						// It is an existent map
 						_isNewMap = false;
 						_mapFragment.GetMapAsync(this);
+						// An earlier preview that is still alive may hold the view, which must have
+						// no parent to become this native control.
+						_mapFragment.View.RemoveFromParent();
 						SetNativeControl(_mapFragment.View);
 					}
                 }
