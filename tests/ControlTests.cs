@@ -1,5 +1,6 @@
 using System.Linq;
 using Android.Gms.Maps.Model;
+using Android.Widget;
 using bramevan.DroidPCL;
 using bramevan.DroidPCL.Adapters;
 using bramevan.DroidPCL.CustomRenderers;
@@ -72,6 +73,19 @@ namespace bramevan.Tests
 			var withoutCommand = Render<DroidImageButton>(element);
 			Emulator.Run(() => withoutCommand.Control.PerformClick());
 			Assert.True(clicked);
+
+			// A reused renderer runs its new element's command, also after it is detached and attached again.
+			var reran = 0;
+			Emulator.Run(() => withoutCommand.SetElement(new CustomImageButton { ImageSource = "add_white24dp.png", ClickCommand = new Command(() => reran++) }));
+			var tab = new FrameLayout(Activity);
+			Emulator.Run(() =>
+			{
+				tab.AddView(withoutCommand);
+				tab.RemoveView(withoutCommand);
+				tab.AddView(withoutCommand);
+				withoutCommand.Control.PerformClick();
+			});
+			Assert.Equal(1, reran);
 		}
 
 		[Fact]

@@ -50,7 +50,13 @@ namespace Android.Views
 		{
 		}
 
-		protected virtual void OnDetachedFromWindow()
+		/// <summary>Called as the view is added to a parent, and again on each later add.</summary>
+		protected internal virtual void OnAttachedToWindow()
+		{
+		}
+
+		/// <summary>Called as the view is removed from its parent.</summary>
+		protected internal virtual void OnDetachedFromWindow()
 		{
 		}
 
@@ -105,13 +111,17 @@ namespace Android.Views
 				throw new InvalidOperationException("The specified child already has a parent. You must call removeView() on the child's parent first.");
 			_children.Add(child);
 			child.Parent = this;
+			child.OnAttachedToWindow();
 			child.Shown();
 		}
 
 		public void RemoveView(View view)
 		{
 			if (_children.Remove(view))
+			{
 				view.Parent = null;
+				view.OnDetachedFromWindow();
+			}
 		}
 
 		internal override View Find(int id) => base.Find(id) ?? _children.Select(c => c.Find(id)).FirstOrDefault(v => v != null);

@@ -59,6 +59,18 @@ namespace bramevan.DroidPCL.CustomRenderers
 
             if (e.NewElement != null)
             {
+                _customButton = e.NewElement;
+                _droidImageButton.Click += OnClick;
+            }
+        }
+
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            // Subscribe again after a detach, once the native control exists
+            if (Control != null)
+            {
+                _droidImageButton.Click -= OnClick;
                 _droidImageButton.Click += OnClick;
             }
         }
