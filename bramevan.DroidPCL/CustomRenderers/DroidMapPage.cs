@@ -23,10 +23,6 @@ using bramevan.Service.DataAccess.DTO;
 using bramevan.ViewModels;
 
 using Location = bramevan.Models.Location;
-using Android.Gms.Maps.Model;
-using Xamarin.Forms.Platform.Android;
-using GoogleApiAvailability = Android.Gms.Common.GoogleApiAvailability;
-using Android.Gms.Maps;
 
 
 using Acr.UserDialogs;
@@ -40,10 +36,10 @@ namespace bramevan.DroidPCL.CustomRenderers
 	/// </summary>
 	public class DroidMapPage : PageRenderer, GoogleMap.IOnInfoWindowClickListener, GoogleMap.IOnMarkerClickListener, IPlaceSelectionListener
 	{
-		private const string BufferFeet = "100";
+		private const int BufferFeet = 100;
 		readonly int DefaultZoomLevel;
 
-		Google.Android.Material.Snackbar.Snackbar _snackBar;
+		Snackbar _snackBar;
 		FragmentActivity _activity;
 		Android.Views.View _view;
 		MapReadyImp mapImp;
@@ -57,7 +53,7 @@ namespace bramevan.DroidPCL.CustomRenderers
 		Dictionary<long, string> _markerInfo;
 		GoogleMap _googleMap;
 		Context _context;
-		private Marker lastOpenned;
+		private Marker lastOpened;
 
 		public DroidMapPage(Context context) : base(context)
 		{
@@ -90,9 +86,9 @@ namespace bramevan.DroidPCL.CustomRenderers
 			{
 				// When the map fragment already exists in the activity, its inflated layout is
 				// reused instead of inflating a second copy.
-				var mapFragment1 = _activity.SupportFragmentManager.FindFragmentById(Resource.Id.map);
+				var existingMapFragment = _activity.SupportFragmentManager.FindFragmentById(Resource.Id.map);
 
-				if (mapFragment1 == null)
+				if (existingMapFragment == null)
 				{
 
 					// This point and the one below are the corners of the box used to bias
@@ -159,15 +155,14 @@ namespace bramevan.DroidPCL.CustomRenderers
 					//Now we need to create a Listener
 					_autocompleteFragment.SetOnPlaceSelectedListener(this);
 
-					var fragment2 = (_mapFragment as Android.Gms.Maps.SupportMapFragment).View;
 					// Taps on the map view itself are disabled, and the map gestures still move
 					// the camera.
-					fragment2.Clickable = false;
+					_mapFragment.View.Clickable = false;
 					AddView(_view);
 				}
 				else
 				{
-					_mapFragment = mapFragment1 as CustomMapFragment;
+					_mapFragment = existingMapFragment as CustomMapFragment;
 					// The map fragment sits two levels below the root of the inflated layout, so
 					// that root view is found through Parent.Parent.
 					_view = (Android.Views.View)_mapFragment.View.Parent.Parent;
@@ -221,7 +216,7 @@ namespace bramevan.DroidPCL.CustomRenderers
 				{
 					await AddMarkers(_googleMap, position);
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
 					DialogHelper.ShowErrorToast("Something went wrong");
 				}
@@ -241,15 +236,11 @@ namespace bramevan.DroidPCL.CustomRenderers
 
 			try
 			{
-				// The trailing 100 is passed as the lookup buffer. A null result or an exception
-				// makes this method return null.
-				var res = await _mapViewModel.GetLocationDetailsAsync(position.Latitude, position.Longitude, addressFromGoogle, 100);
-				if (res != null)
-				{
-					selectedlocation = res;
-				}
+				// BufferFeet is passed as the lookup buffer. A null result or an exception makes
+				// this method return null.
+				selectedlocation = await _mapViewModel.GetLocationDetailsAsync(position.Latitude, position.Longitude, addressFromGoogle, BufferFeet);
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				if (!_snackBar.IsShown)
 				{
@@ -264,13 +255,11 @@ namespace bramevan.DroidPCL.CustomRenderers
 		{
 			if (place != null)
 			{
-				var finalPlace = place;
-
 				if (mapImp != null && mapImp.Map != null)
 				{
 					// The camera move fires CameraChange, which then runs the address lookup for
 					// the chosen place.
-					mapImp.Map.MoveCamera(CameraUpdateFactory.NewLatLngZoom(finalPlace.LatLng, DefaultZoomLevel));
+					mapImp.Map.MoveCamera(CameraUpdateFactory.NewLatLngZoom(place.LatLng, DefaultZoomLevel));
 				}
 			}
 		}
@@ -320,17 +309,13 @@ namespace bramevan.DroidPCL.CustomRenderers
 
 		public async void OnInfoWindowClick(Marker marker)
 		{
-			string nameCheck = string.Empty;
-			long keyFound = -1;
-
 			// The key is the text after the last '#', where AddMarkers appends the Id, so a title
 			// with a '#' in its own text still finds its issue.
-			long.TryParse(marker.Title.Substring(marker.Title.LastIndexOf('#') + 1), out keyFound);
+			long.TryParse(marker.Title.Substring(marker.Title.LastIndexOf('#') + 1), out long issueId);
 			
-			var foundkey = _markerInfo.TryGetValue(keyFound, out nameCheck);
-			if (foundkey)
+			if (_markerInfo.ContainsKey(issueId))
 			{
-				await _mapViewModel.DisplayIssueSelected(keyFound);
+				await _mapViewModel.DisplayIssueSelected(issueId);
 			}
 		}
 		/// <summary>
@@ -339,23 +324,23 @@ namespace bramevan.DroidPCL.CustomRenderers
 		/// </summary>
 		public bool OnMarkerClick(Marker marker)
 		{
-			if (lastOpenned != null)
+			if (lastOpened != null)
 			{
 				// Close the info window
-				lastOpenned.HideInfoWindow();
+				lastOpened.HideInfoWindow();
 
 				// Is the marker the same marker that was already open
-				if (lastOpenned.Equals(marker))
+				if (lastOpened.Equals(marker))
 				{
-					// Nullify the lastOpenned object
-					lastOpenned = null;
+					// Nullify the lastOpened object
+					lastOpened = null;
 					// Return so that the info window isn't opened again
 					return true;
 				}
 			}			
 			
 			marker.ShowInfoWindow();
-			lastOpenned = marker;
+			lastOpened = marker;
 			return true;
 		}
 
@@ -406,11 +391,11 @@ namespace bramevan.DroidPCL.CustomRenderers
 			if (_autocompleteFragment != null)
 			{
 				_autocompleteFragment.SetOnPlaceSelectedListener(null);
-				_activity.SupportFragmentManager.BeginTransaction().Remove(_autocompleteFragment.JavaCast<AndroidX.Fragment.App.Fragment>()).Commit();
+				_activity.SupportFragmentManager.BeginTransaction().Remove(_autocompleteFragment).Commit();
 			}
 		}
 
-		public void OnError(Android.Gms.Common.Apis.Statuses p0)
+		public void OnError(Android.Gms.Common.Apis.Statuses status)
 		{
 		}
 	}

@@ -10,8 +10,6 @@ using AndroidX.Fragment.App;
 using Google.Places;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using Android.Gms.Maps.Model;
-using GoogleApiAvailability = Android.Gms.Common.GoogleApiAvailability;
 
 using bramevan.Core.Data.Models;
 using bramevan.DroidPCL.Fragments;
@@ -80,7 +78,7 @@ namespace bramevan.DroidPCL.CustomRenderers
                 {
                     await AddMarkers(googleMap);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     DialogHelper.ShowErrorToast("Something went wrong");
                 }
@@ -121,12 +119,10 @@ namespace bramevan.DroidPCL.CustomRenderers
 
         public async void OnInfoWindowClick(Marker marker)
         {
-            long found;
             // Info windows are matched back to issues by the marker's id.
-            var foundkey = _markerInfo.TryGetValue(marker.Id, out found);
-            if (foundkey)
+            if (_markerInfo.TryGetValue(marker.Id, out long issueId))
             {
-                await _viewModel.DisplayIssueSelected(found);
+                await _viewModel.DisplayIssueSelected(issueId);
             }
         }
 
