@@ -24,7 +24,7 @@ namespace bramevan.DroidPCL.CustomRenderers
 		{
 		}
 
-		protected override void OnElementChanged(ElementChangedEventArgs<bramevan.Renderers.CustomFabView> e)
+		protected override void OnElementChanged(ElementChangedEventArgs<CustomFabView> e)
 		{
 			base.OnElementChanged(e);
 
@@ -35,7 +35,7 @@ namespace bramevan.DroidPCL.CustomRenderers
 				fabButton = new FloatingActionButton(Context);
 				fabButton.SetImageResource(Resource.Drawable.add_white24dp);
 				fabButton.SetBackgroundResource(Resource.Drawable.fab_bg);
-				if ((int)Build.VERSION.SdkInt >= 21)
+				if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
 				{
 					fabButton.Elevation = 14.0f;
 				}
@@ -50,10 +50,9 @@ namespace bramevan.DroidPCL.CustomRenderers
 
 			if (e.NewElement != null)
 			{
-				var customButton = e.NewElement;
 				// The command is read once here, so replacing ClickFabButtonCommand on the element
 				// afterwards is not picked up until the element changes.
-				ClickFabButtonCommand = customButton.ClickFabButtonCommand;
+				ClickFabButtonCommand = e.NewElement.ClickFabButtonCommand;
                 // Subscribe
 				fabButton.Click += OnFabButtonClicked;
 			}

@@ -38,10 +38,10 @@ namespace bramevan.DroidPCL.CustomRenderers
                 // Substring throw.
                 string imageButtonName = _customButton.ImageSource.Substring(0, _customButton.ImageSource.IndexOf("."));
                 // GetIdentifier returns 0 when no drawable has that name.
-                int imageButtonReferance = Resources.GetIdentifier(imageButtonName, "drawable", Context.PackageName);             
+                int imageButtonReference = Resources.GetIdentifier(imageButtonName, "drawable", Context.PackageName);             
                 // The method is async void, so SetNativeControl runs only after this decode
                 // finishes, and the base renderer may already be showing nothing.
-                Android.Graphics.Bitmap bitmap = await Android.Graphics.BitmapFactory.DecodeResourceAsync(Resources, imageButtonReferance);
+                Android.Graphics.Bitmap bitmap = await Android.Graphics.BitmapFactory.DecodeResourceAsync(Resources, imageButtonReference);
 
                 // The filter color tints the decoded bitmap, not the background.
                 _droidImageButton.SetColorFilter(_customButton.ImageColorFilter.ToAndroid());

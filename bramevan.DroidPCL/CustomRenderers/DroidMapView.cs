@@ -5,7 +5,6 @@ using AndroidX.Fragment.App;
 using bramevan.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using GoogleApiAvailability = Android.Gms.Common.GoogleApiAvailability;
 using Xamarin.Essentials;
 
 [assembly: ExportRenderer(typeof(CustomMapView), typeof(bramevan.DroidPCL.CustomRenderers.DroidMapView))]

@@ -8,8 +8,6 @@ using AndroidX.Fragment.App;
 using Xamarin.Forms.Platform.Android;
 using bramevan.Models;
 using bramevan.Renderers;
-using Android.Gms.Maps.Model;
-using GoogleApiAvailability = Android.Gms.Common.GoogleApiAvailability;
 using static Xamarin.Forms.Platform.Android.Platform;
 
 using Google.Places;
@@ -84,7 +82,7 @@ namespace bramevan.DroidPCL.CustomRenderers
             if (placesFragment != null)
             {
                 placesFragment.SetOnPlaceSelectedListener(null);
-                _activity.SupportFragmentManager.BeginTransaction().Remove(placesFragment.JavaCast<AndroidX.Fragment.App.Fragment>()).Commit();
+                _activity.SupportFragmentManager.BeginTransaction().Remove(placesFragment).Commit();
             }
         }
 
@@ -94,22 +92,21 @@ namespace bramevan.DroidPCL.CustomRenderers
         /// </summary>
         private AutocompleteSupportFragment GetPlacesFragment() => _activity.SupportFragmentManager.FindFragmentById(Resource.Id.autocomplete_fragment).JavaCast<AutocompleteSupportFragment>();
 
-        public void OnPlaceSelected(Place p0)
+        public void OnPlaceSelected(Place place)
         {
-            if (p0 != null)
+            if (place != null)
             {
-                var finalPlace = p0;              
                 // Address falls back to an empty string when the place has none.
                 _customView.AddressLocation = new AddressLocation
                 {
-                    Latitude = finalPlace.LatLng.Latitude,
-                    Longitude = finalPlace.LatLng.Longitude,                   
-                    Address = finalPlace.Address != null ?finalPlace.Address.ToString() : string.Empty,
+                    Latitude = place.LatLng.Latitude,
+                    Longitude = place.LatLng.Longitude,                   
+                    Address = place.Address != null ?place.Address.ToString() : string.Empty,
                 };
             }
         }
 
-        public void OnError(Android.Gms.Common.Apis.Statuses p0)
+        public void OnError(Android.Gms.Common.Apis.Statuses status)
         {
         }
     }
