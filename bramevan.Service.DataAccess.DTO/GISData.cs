@@ -28,7 +28,7 @@ namespace bramevan.Service.DataAccess.DTO
 		public string State { get; set; }
 		public string ZipCode { get; set; }
 
-		// parak view
+		// park view
 		public string PostalCity { get; set; }
 
 		// parcel only (should be addressID, but legacy)

@@ -97,7 +97,7 @@ namespace bramevan.Service.DataAccess.DTO
 		{
 			if (IssueImages == null)
 			{
-				IssueImages = new System.Collections.Generic.List<IssueImageDTO>();
+				IssueImages = new List<IssueImageDTO>();
 			}
 
 			IssueImages.Add(new IssueImageDTO() { Image = new ImageDTO() {  ImageBytes = imageBytes, ImagePath =imagePath } });

@@ -49,10 +49,10 @@ namespace bramevan.DroidPCL.Adapters
 
                 // Values holds the wrapped list set in PerformFiltering, since FilterResults
                 // accepts only Java objects.
-                var addr = ((Beans.JavaObject<IList<Service.DataAccess.DTO.AddressHint>>)results.Values).Value;
-                foreach (var _addr in addr)
+                var hints = ((Beans.JavaObject<IList<Service.DataAccess.DTO.AddressHint>>)results.Values).Value;
+                foreach (var hint in hints)
                 {
-                    Addresses.Add(_addr);
+                    Addresses.Add(hint);
                 }
 
                 Adapter.NotifyDataSetChanged();
